@@ -19,9 +19,9 @@ public class CashAwarded : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Counts up by 2 per frame and the else branch clamps to the target. For 75 the text reads
-		// 74, 76, then 75.
-		if(CurrentValue < TargetValue)
+		// Counts up by 2 per frame while that stays within the target; the else branch ends on it.
+		// For 75 the text reads 72, 74, then 75.
+		if(CurrentValue + 2 <= TargetValue)
         {
             CurrentValue += 2;
         }
