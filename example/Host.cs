@@ -40,13 +40,13 @@ public static class Host
                 case "state" when words.Length == 1: State(); break;
                 default: throw new ArgumentException("unknown command: " + line);
             }
+            if (SceneManager.requested != null)
+                Load(SceneManager.requested);
         }
         catch (Exception e)
         {
             Console.WriteLine(e.Message);
         }
-        if (SceneManager.requested != null)
-            Load(SceneManager.requested);
     }
 
     public static GameObject Find(string name) =>
